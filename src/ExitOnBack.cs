@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ExitOnBack : MonoBehaviour {
+        // Update is called once per frame
+        void Update() {
+            // Quits without saving; only the exit button stores the game state.
+            if ( Input.GetKeyDown( UnityEngine.KeyCode.Escape ) ) {
+                Application.Quit();
+            }
+        }
+}
