@@ -57,7 +57,7 @@ public class DropHandler : MonoBehaviour, IDropHandler {
 				droppedGameObject.GetComponent<DragHandler> ().isEnabled = true;
 
 				gameController.makeMove ();
-			} else if( isValidForAll() ) {
+			} else if( this.gameObject.tag != "UpperSlots" && isValidForAll() ) {
 				droppedGameObject.transform.SetParent (transform);
 				// Placed 40 units lower than on a slot so the covered card stays visible.
 				droppedGameObject.GetComponent<RectTransform> ().anchoredPosition = new Vector3(70f, -152f, 0.0f);

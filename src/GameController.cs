@@ -335,6 +335,8 @@ public class GameController : MonoBehaviour
 
         // Time is stopped while the state is gathered and restarted afterwards.
         Time.timeScale = 0f;
+        // Cards drawn and then played are pruned first, so the saved stock holds only the stock.
+        deckHandler.reCreateDeck();
         GameState gameState = new GameState();
         gameState.time = timer;
         gameState.moves = moves;
@@ -446,6 +448,8 @@ public class GameController : MonoBehaviour
         for( i = 0; i < gameState.currentDeckCard; i++ ) {
             GameObject cardObj = createCard( gameState.deck[i] );
             cardObj.transform.SetParent( deckCardHolder.transform, false );
+            // As DeckHandler does, drawn cards cannot have other cards dropped onto them.
+            cardObj.GetComponent<DropHandler>().isEnabled = false;
         }
         deckHandler.currentCard = gameState.currentDeckCard;
 
