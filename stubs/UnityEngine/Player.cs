@@ -150,7 +150,7 @@ namespace UnityEngine
             MethodInfo method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             if (method != null)
             {
-                run(() => method.Invoke(behaviour, null) == null);
+                run(() => { method.Invoke(behaviour, null); return true; });
             }
         }
 
