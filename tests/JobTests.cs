@@ -163,7 +163,7 @@ public class JobTests : Play
     [Fact]
     public void TheLastKingWinsAndStoresTheScore()
     {
-        resume(state(new[] { "S13" }, new[] { suit('S', 12), suit('H', 13), suit('C', 13), suit('D', 13) }, moves: 40, time: 61f));
+        resumeOneKingShort(40, 61f);
         Assert.Null(find("WinPanel"));
 
         drag("S13", card("S12"));
@@ -228,7 +228,7 @@ public class JobTests : Play
     {
         foreach (float time in new[] { 65f, 59f })
         {
-            resume(state(new[] { "S13" }, new[] { suit('S', 12), suit('H', 13), suit('C', 13), suit('D', 13) }, moves: time > 60f ? 11 : 2, time: time));
+            resumeOneKingShort(time > 60f ? 11 : 2, time);
             drag("S13", card("S12"));
         }
         load(0);

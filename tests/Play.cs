@@ -128,6 +128,14 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>
+    /// Resumes a game whose last move, the king of Spades onto the queen on Upper1, wins it.
+    /// </summary>
+    protected static void resumeOneKingShort(int moves, float time)
+    {
+        resume(state(new[] { "S13" }, new[] { suit('S', 12), suit('H', 13), suit('C', 13), suit('D', 13) }, moves: moves, time: time));
+    }
+
+    /// <summary>
     /// Saves the state and resumes it from the menu, as the menu's Resume does.
     /// </summary>
     protected static void resume(GameState gameState)

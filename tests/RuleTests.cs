@@ -65,10 +65,9 @@ public class RuleTests : Play
     [Fact]
     public void ScoresAreSortedByMinutesThenSecondsThenMoves()
     {
-        string[] upper = { suit('S', 12), suit('H', 13), suit('C', 13), suit('D', 13) };
         foreach (float[] win in new[] { new[] { 65f, 9f }, new[] { 70f, 1f }, new[] { 59f, 50f }, new[] { 65f, 3f } })
         {
-            resume(state(new[] { "S13" }, upper, moves: (int)win[1], time: win[0]));
+            resumeOneKingShort((int)win[1], win[0]);
             drag("S13", card("S12"));
         }
         Assert.Equal(new[] { "0:59:51", "1:5:4", "1:5:10", "1:10:2" }, game.loadScore().Select(s => s.minutes + ":" + s.seconds + ":" + s.moves));

@@ -114,14 +114,8 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component component in components)
-            {
-                if (component is T found)
-                {
-                    return found;
-                }
-            }
-            return default(T);
+            T[] found = GetComponents<T>();
+            return found.Length > 0 ? found[0] : default(T);
         }
 
         /// <summary>
