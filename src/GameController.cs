@@ -311,7 +311,7 @@ public class GameController : MonoBehaviour
         scoreList.Add( score );
         sortScoreList( scoreList );
         // FileMode.Create truncates, so the whole sorted list is rewritten each time.
-        var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.Create );
+        using var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.Create );
         bf.Serialize( file, scoreList );
         file.Close();
     }
@@ -323,7 +323,7 @@ public class GameController : MonoBehaviour
         BinaryFormatter bf = new BinaryFormatter();
 
         if( File.Exists( Application.persistentDataPath + "/" + fileName ) ) {
-            var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.Open );
+            using var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.Open );
             var scoreList = (List<Score>) bf.Deserialize( file );
             file.Close();
             return scoreList;
@@ -619,18 +619,19 @@ public class GameController : MonoBehaviour
     private void searchAndMove( GameObject card ) {
         int nextCardNumber = card.GetComponent<CardProperties>().cardNumber + 1;
         string house = card.GetComponent<CardProperties>().house;
+        // An empty stack takes any ace, as a drop does, so it does not wait for its own suit's ace.
         foreach( GameObject lowerSlot in lowerStacks ) {
             CardProperties[] cardArray = lowerSlot.GetComponentsInChildren<CardProperties>();
             foreach( CardProperties cardProp in cardArray ) {
                 // Only a card with no children on top of it can be moved.
-                if( cardProp.cardNumber == nextCardNumber && cardProp.house == house && cardProp.gameObject.transform.childCount == 0 ) {
+                if( cardProp.cardNumber == nextCardNumber && ( cardProp.house == house || nextCardNumber == 1 ) && cardProp.gameObject.transform.childCount == 0 ) {
                     cardProp.gameObject.GetComponent<MovementHandler>().targetObj = card;
                     return;
                 }
             }
         }
         foreach( CardProperties cardProp in deckCardHolder.GetComponentsInChildren<CardProperties>() ) {
-            if( cardProp.cardNumber == nextCardNumber && cardProp.house == house ) {
+            if( cardProp.cardNumber == nextCardNumber && ( cardProp.house == house || nextCardNumber == 1 ) ) {
                 cardProp.GetComponent<MovementHandler>().targetObj = card;
                 deckHandler.reCreateDeck();
                 return;
@@ -639,7 +640,7 @@ public class GameController : MonoBehaviour
         // A card still in the stock is created face up and sent straight to the upper stack, then
         // removed from deck.
         foreach( CardDetails cardDetails in deck ) {
-            if( cardDetails.cardNumber == nextCardNumber && cardDetails.house == house ) {
+            if( cardDetails.cardNumber == nextCardNumber && ( cardDetails.house == house || nextCardNumber == 1 ) ) {
                 GameObject deckCard = Instantiate<GameObject>( cardPrefab );
                 deckCard.GetComponent<CardProperties>().cardNumber = cardDetails.cardNumber;
                 deckCard.GetComponent<CardProperties>().house = cardDetails.house;

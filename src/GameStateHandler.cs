@@ -8,7 +8,7 @@ public class GameStateHandler : MonoBehaviour {
         BinaryFormatter bf = new BinaryFormatter();
         // OpenOrCreate does not truncate, so a shorter save can leave old bytes after the new
         // data.
-        var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.OpenOrCreate );
+        using var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.OpenOrCreate );
         bf.Serialize( file, currentGameState );
         file.Close();
     }
@@ -19,7 +19,7 @@ public class GameStateHandler : MonoBehaviour {
         BinaryFormatter bf = new BinaryFormatter();
 
         if( File.Exists( Application.persistentDataPath + "/" + fileName ) ) {
-            var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.Open );
+            using var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.Open );
             file.Position = 0;
             var cardList = (GameState) bf.Deserialize( file );
             file.Close();

@@ -19,10 +19,13 @@ public class HighScoreScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Each click toggles the panel; opening it adds a new line for each stored score.
+    /// Each click toggles the panel; opening it replaces the lines with one for each stored score.
     /// </summary>
     private void showHighScore() {
         if(!isVisible){
+            foreach(Transform line in scorePanel.transform) {
+                Destroy(line.gameObject);
+            }
             List<Score> scoreList = gameController.loadScore();
             if(scoreList != null){
                 foreach(Score score in scoreList) {

@@ -19,7 +19,7 @@ public class Menu_HighScore : MonoBehaviour
 
         if(File.Exists(Application.persistentDataPath + "/" + fileName))
         {
-            var file = File.Open(Application.persistentDataPath + "/" + fileName, FileMode.Open);
+            using var file = File.Open(Application.persistentDataPath + "/" + fileName, FileMode.Open);
             var scoreList = (List<Score>)bf.Deserialize(file);
             file.Close();
             if(scoreList != null){

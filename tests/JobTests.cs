@@ -188,6 +188,12 @@ public class JobTests : Play
         Assert.True(game.isWon);
         Assert.Equal(13, cards("Upper1").Length);
         Assert.NotNull(find("WinPanel"));
+
+        // The Spades ace went to the Diamonds slot, so the empty Spades slot takes the Diamonds.
+        resume(state(new string[0], new[] { "", suit('H', 13), suit('C', 13), suit('S', 13) }, suit('D', 13)));
+        click("AutoWinButton");
+        frames(480);
+        Assert.True(game.isWon);
     }
 
     [Fact]
@@ -209,6 +215,9 @@ public class JobTests : Play
         Assert.Equal(new[] { "00:59                  3", "01:05                  12" }, find("Scores").GetComponentsInChildren<Text>().Select(t => t.text));
         click("HighScore");
         Assert.Null(find("Scores"));
+        click("HighScore");
+        Assert.Equal(2, find("Scores").transform.childCount);
+        click("HighScore");
 
         click("Exit");
         Assert.True(Player.quit);
