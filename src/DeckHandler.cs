@@ -87,7 +87,7 @@ public class DeckHandler : MonoBehaviour, IPointerClickHandler
     //Creates a card using a prefab and with the same values as defined by the deck in the gamecontroller class
     public GameObject createCard()
     {
-        GameObject newCard = Instantiate(cardPrefab) as GameObject;
+        GameObject newCard = Instantiate(cardPrefab);
         CardProperties cardProperties = newCard.GetComponent<CardProperties>();
         // Cards start hidden; a caller showing one face up must clear isHidden before its Start
         // runs.

@@ -4,7 +4,7 @@ public class ExitOnBack : MonoBehaviour {
         // Update is called once per frame
         void Update() {
             // Quits without saving; only the exit button stores the game state.
-            if ( Input.GetKeyDown( UnityEngine.KeyCode.Escape ) ) {
+            if ( Input.GetKeyDown( KeyCode.Escape ) ) {
                 Application.Quit();
             }
         }

@@ -81,8 +81,7 @@ public class GameController : MonoBehaviour
         // strings back.
         minutes = Mathf.Floor( timer / 60 ).ToString( "00" );
         seconds = Mathf.Floor( timer % 60 ).ToString( "00" );
-        string str = "Time : " + minutes + ":" + seconds;
-        gameTime.text = str;
+        gameTime.text = "Time : " + minutes + ":" + seconds;
     }
 
     private void initialize() {
@@ -102,8 +101,7 @@ public class GameController : MonoBehaviour
         minutes = "00";
         seconds = "00";
         moves = 0;
-        string str = "Moves : " + moves;
-        gameMoves.text = str;
+        gameMoves.text = "Moves : " + moves;
         winPanel.SetActive( false );
         Time.timeScale = 1f;
         isWon = false;
@@ -122,12 +120,10 @@ public class GameController : MonoBehaviour
 
     private void generateDeck() {
         deck = new List<CardDetails>();
-        int cardNumber = 1;
-        int i = 0;
         string[] houses = new string[]{ "Spades", "Hearts", "Clubs", "Diamonds" };
 
-        for( i = 0; i < houses.Length; i++ ) {
-            for( cardNumber = 1; cardNumber <= 13; cardNumber++ ) {
+        for( int i = 0; i < houses.Length; i++ ) {
+            for( int cardNumber = 1; cardNumber <= 13; cardNumber++ ) {
                 CardDetails cardDetails = new CardDetails();
                 cardDetails.cardNumber = cardNumber;
                 cardDetails.house = houses[i];
@@ -182,13 +178,11 @@ public class GameController : MonoBehaviour
         }
     }
     private void generateCards() {
-        int row = 0;
-        int col = 0;
         // Stack row gets row+1 cards, so seven stacks take 28 cards; only the last card of each is
         // face up.
-        for( row = 0; row < lowerStacks.Length; row++ ) {
+        for( int row = 0; row < lowerStacks.Length; row++ ) {
             GameObject lastCard = null;
-            for( col = 0; col <= row; col++ ) {
+            for( int col = 0; col <= row; col++ ) {
                 lastCard = getRandomCard();
                 lastCard.transform.SetParent( lowerStacks[row].transform, false );
             }
@@ -211,8 +205,7 @@ public class GameController : MonoBehaviour
 
     public void makeMove() {
         moves += 1;
-        string str = "Moves : " + moves;
-        gameMoves.text = str;
+        gameMoves.text = "Moves : " + moves;
         // A score is stored only on the move that completes the game.
         isWon = isGameWon();
         if( isWon ) {
@@ -393,8 +386,7 @@ public class GameController : MonoBehaviour
         Time.timeScale = 0f;
         timer = gameState.time;
         moves = gameState.moves;
-        string str = "Moves : " + moves;
-        gameMoves.text = str;
+        gameMoves.text = "Moves : " + moves;
         clearDeckCard();
         clearLowerStacks();
         clearUpperStacks();
@@ -443,9 +435,8 @@ public class GameController : MonoBehaviour
             deck.Add( cardDetails );
         }
 
-        int i = 0;
         // The first currentDeckCard stock cards are recreated as already turned over.
-        for( i = 0; i < gameState.currentDeckCard; i++ ) {
+        for( int i = 0; i < gameState.currentDeckCard; i++ ) {
             GameObject cardObj = createCard( gameState.deck[i] );
             cardObj.transform.SetParent( deckCardHolder.transform, false );
             // As DeckHandler does, drawn cards cannot have other cards dropped onto them.
