@@ -418,20 +418,20 @@ public class GameController : MonoBehaviour
             cardDetails.isHidden = cardData.isHidden;
             // Same sprite index as generateDeck; an unknown suit leaves -1 and the sprite lookup
             // throws.
-            int count = -1;
+            int spriteIndex = -1;
             if( cardData.house == "Spades" ) {
-                count = ( cardData.cardNumber - 1 );
+                spriteIndex = ( cardData.cardNumber - 1 );
             }
             else if( cardData.house == "Hearts" ) {
-                count = ( cardData.cardNumber - 1 + 13 );
+                spriteIndex = ( cardData.cardNumber - 1 + 13 );
             }
             else if( cardData.house == "Clubs" ) {
-                count = ( cardData.cardNumber - 1 + 26 );
+                spriteIndex = ( cardData.cardNumber - 1 + 26 );
             }
             else if( cardData.house == "Diamonds" ) {
-                count = ( cardData.cardNumber - 1 + 39 );
+                spriteIndex = ( cardData.cardNumber - 1 + 39 );
             }
-            cardDetails.sprite = cardSprites[count];
+            cardDetails.sprite = cardSprites[spriteIndex];
             deck.Add( cardDetails );
         }
 
@@ -455,21 +455,21 @@ public class GameController : MonoBehaviour
         props.isHidden = card.isHidden;
         props.cardNumber = card.cardNumber;
         props.house = card.house;
-        int count = -1;
+        int spriteIndex = -1;
         if( card.house == "Spades" ) {
-            count = ( card.cardNumber - 1 );
+            spriteIndex = ( card.cardNumber - 1 );
         }
         else if( card.house == "Hearts" ) {
-            count = ( card.cardNumber - 1 + 13 );
+            spriteIndex = ( card.cardNumber - 1 + 13 );
         }
         else if( card.house == "Clubs" ) {
-            count = ( card.cardNumber - 1 + 26 );
+            spriteIndex = ( card.cardNumber - 1 + 26 );
         }
         else if( card.house == "Diamonds" ) {
-            count = ( card.cardNumber - 1 + 39 );
+            spriteIndex = ( card.cardNumber - 1 + 39 );
         }
-        props.GetComponent<Image>().sprite = cardSprites[count];
-        props.cardSprite = cardSprites[count];
+        props.GetComponent<Image>().sprite = cardSprites[spriteIndex];
+        props.cardSprite = cardSprites[spriteIndex];
         return cardObj;
     }
     /// <summary>
@@ -478,17 +478,17 @@ public class GameController : MonoBehaviour
     /// </summary>
     private void reParent() {
         foreach( GameObject lowerStack in lowerStacks ) {
-            List<GameObject> cardTransforms = new List<GameObject>();
+            List<GameObject> cardObjects = new List<GameObject>();
             foreach( Transform child in lowerStack.transform ) {
                 if( child ) {
-                    cardTransforms.Add( child.gameObject );
+                    cardObjects.Add( child.gameObject );
                 }
             }
-            for( int i = cardTransforms.Count - 1; i > 0; --i ) {
-                if( isValid( cardTransforms[i - 1], cardTransforms[i] ) && !cardTransforms[i - 1].GetComponent<CardProperties>().isHidden ) {
-                    cardTransforms[i].transform.SetParent( cardTransforms[i - 1].transform, false );
+            for( int i = cardObjects.Count - 1; i > 0; --i ) {
+                if( isValid( cardObjects[i - 1], cardObjects[i] ) && !cardObjects[i - 1].GetComponent<CardProperties>().isHidden ) {
+                    cardObjects[i].transform.SetParent( cardObjects[i - 1].transform, false );
                     // Fixed offset that places a nested card below its parent.
-                    cardTransforms[i].GetComponent<RectTransform>().anchoredPosition = new Vector3( 70, -152, 0 );
+                    cardObjects[i].GetComponent<RectTransform>().anchoredPosition = new Vector3( 70, -152, 0 );
                 }
                 else {
                     break;

@@ -21,9 +21,9 @@ public class GameStateHandler : MonoBehaviour {
         if( File.Exists( Application.persistentDataPath + "/" + fileName ) ) {
             using var file = File.Open( Application.persistentDataPath + "/" + fileName, FileMode.Open );
             file.Position = 0;
-            var cardList = (GameState) bf.Deserialize( file );
+            var gameState = (GameState) bf.Deserialize( file );
             file.Close();
-            return cardList;
+            return gameState;
         }
         return null;
     }
